@@ -15,11 +15,20 @@ public static class Program
     {
         Scenes.Register();
         Engine.Load(0);
+        Engine.Step(Frame);
         string line;
         while (!Engine.Quit && (line = Console.ReadLine()) != null && line.Trim() != "quit")
         {
             Console.WriteLine("> " + line);
-            Do(line);
+            try
+            {
+                Do(line);
+            }
+            catch (Exception e)
+            {
+                // As Unity does, a failing script call is logged and the game goes on.
+                Console.WriteLine(e.InnerException ?? e);
+            }
         }
     }
 
