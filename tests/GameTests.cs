@@ -227,7 +227,7 @@ public class GameTests
         gm.setHighscore();
         Do("click GameManager.continuegame", "wait 0.02");
         gm = Find<GameManager>();
-        gm.escaperound = 100;
+        gm.escaperound = 100; // the bird keeps flying while the blink is timed
         Assert.Equal((3, 20, 14f), (gm.round, gm.score, gm.birdspeed));
         Assert.Equal("R = 3", Find<UIController>().Round.text);
         gunrotate gun = Find<gunrotate>();
