@@ -94,14 +94,7 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    object v = f.GetValue(from);
-                    if (v is Object[] arr)
-                    {
-                        Array a = Array.CreateInstance(arr.GetType().GetElementType(), arr.Length);
-                        for (int i = 0; i < arr.Length; i++) a.SetValue(Remap(arr[i], map), i);
-                        v = a;
-                    }
-                    f.SetValue(to, Remap(v, map));
+                    f.SetValue(to, Remap(f.GetValue(from), map));
                 }
             }
         }
