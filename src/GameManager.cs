@@ -39,7 +39,7 @@ public class GameManager : MonoBehaviour {
     Color32[] color = { new Color32(81, 193, 137, 187), new Color32(52, 51, 51, 187) };
     // Use this for initialization
     
-    void Start () {
+    void Awake () {
         google = FindObjectOfType<googlemanager>();
         Time.timeScale = 1f;
         sound = FindObjectOfType<sounds>();

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 public class SoundManager : MonoBehaviour {
-    private static SoundManager _instance;
+    public static SoundManager _instance;
     public static bool sound_is_on;
    
     AudioSource audioscource;

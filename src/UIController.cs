@@ -132,6 +132,7 @@ public class UIController : MonoBehaviour
     {
         // Stored score is zeroed, so a later reload does not resume this score.
         ZPlayerPrefs.SetInt("score", 0);
+        retrive.fillAmount = 0;
         retrivepanel.SetActive(false);
         gamestatspanel.SetActive(true);
         
@@ -163,7 +164,7 @@ public class UIController : MonoBehaviour
     }
     private void initsound()
     {
-        sm = FindObjectOfType<SoundManager>();
+        sm = SoundManager._instance;
         // The sound choice is kept in PlayerPrefs, not ZPlayerPrefs. 1 means on, any other value
         // off, and a missing value defaults to on. Child 0 of SoundButton is the off indicator.
         if (PlayerPrefs.HasKey("sound")) 

@@ -107,7 +107,7 @@ public class birdfly : MonoBehaviour
             {
                 speed = gm.birdspeed;
             }
-            temp = movePosition.GetChild(UnityEngine.Random.Range(0, movePosition.childCount - 1));
+            temp = movePosition.GetChild(UnityEngine.Random.Range(0, movePosition.childCount));
             if (temp.position.x == transform.position.x || Vector2.Distance(temp.position, transform.position) > gm.maxdist)
             {
                 moveBird();

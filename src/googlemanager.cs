@@ -26,7 +26,7 @@ public class googlemanager : MonoBehaviour
         DontDestroyOnLoad(this.gameObject);
         adcount = 0;
         if (!_instance) _instance = this;
-        else Destroy(this.gameObject);
+        else { Destroy(this.gameObject); return; }
 
         initalizeAds();
         if (!Social.localUser.authenticated)
@@ -125,6 +125,7 @@ public class googlemanager : MonoBehaviour
 
     private void HandleOnAdClosed(object sender, System.EventArgs e)
     {
+        RequestInterstitial();
     }
 
   
@@ -262,7 +263,7 @@ public class googlemanager : MonoBehaviour
     public void unlockAchievement(string id)
     {
         if (PlayGamesPlatform.Instance != null)
-           {  if (!PlayGamesPlatform.Instance.GetAchievement(id).IsUnlocked){
+           {  if (PlayGamesPlatform.Instance.GetAchievement(id)?.IsUnlocked == false){
 
             PlayGamesPlatform.Instance.UnlockAchievement(id, null);
             FindObjectOfType<GameManager>().UpdateCoins(5);

@@ -10,7 +10,7 @@ public class spawnBird : MonoBehaviour {
     public bool coin;
     int index, birdindex;
     // Use this for initialization
-    void Start () {
+    void Awake () {
         gm = FindObjectOfType<GameManager>();
     }
 	

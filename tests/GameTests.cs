@@ -339,7 +339,8 @@ public class GameTests
         Resume(4, 16);
         for (int i = 0; i < 10; i++) Bird(true);
         Until(() => Find<GameManager>().round == 5 && Find<GameManager>().roundstarted, 10);
-        Assert.True(Find<spawnBird>().coin);
+        Assert.True(Find<spawnBird>().coin || Birds()[0].name == "gold"); // drawing the gold bird clears the flag
+        Do("tap 960 100"); // round 4 ended on a shot before its touch ended, so the gun takes one more touch before it fires
         for (int i = 0; i < 10 && Birds()[0].name != "gold"; i++) Bird(true);
         Assert.Equal("gold", Birds()[0].name);
         Shoot();
@@ -367,9 +368,10 @@ public class GameTests
         Assert.Equal((1, 1, false), (gm.score, gm.round, gm.Gameover));
 
         LoseRound();
-        Do("click UIController.skipVideoaAd");
+        Do("click UIController.skipVideoaAd", "wait 0.1");
         Assert.Equal(0, ZPlayerPrefs.GetInt("score"));
         Assert.True(Find<UIController>().gamestatspanel.activeSelf);
+        Assert.False(Find<UIController>().retrivepanel.activeSelf);
     }
 
     [Fact]
@@ -389,6 +391,9 @@ public class GameTests
             Assert.True(ui.gamestatspanel.activeSelf);
             Assert.False(ui.retrivepanel.activeSelf);
             Assert.Equal(!noads, log.ToString().Contains("interstitial ad shown"));
+            // A closed interstitial loads the next one.
+            Do("click UIController.watchvideoad", "click UIController.watchvideoad", "click UIController.watchvideoad");
+            Assert.Equal(noads ? 1 : 3, log.ToString().Split("interstitial ad shown").Length);
         }
     }
 
@@ -405,6 +410,7 @@ public class GameTests
         Do("click UIController.loadscene 0", "wait 0.02");
         Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
         Assert.Equal("5", Find<UIController>().Txt_Highscore.text);
+        Assert.Equal(2, log.ToString().Split("banner ad loaded").Length);
     }
 
     [Fact]
