@@ -22,7 +22,7 @@ public class spawnBird : MonoBehaviour {
     public void gunfound()
     {
         // gr is set only here, so this must run before any SpawnBird call.
-        gr = (gunrotate)FindObjectOfType(typeof(gunrotate));
+        gr = FindObjectOfType<gunrotate>();
         respawnbird();
     }
     public void SpawnBird()
