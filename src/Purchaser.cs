@@ -83,22 +83,22 @@ public class Purchaser : MonoBehaviour, IStoreListener
     {
         // Buy the non-consumable product using its general identifier. Expect a response either 
         // through ProcessPurchase or OnPurchaseFailed asynchronously.
-        string receipt = string.Empty;
+        string productId = string.Empty;
         switch(id){
             case 1:
-                receipt = gun1;
+                productId = gun1;
                 break;
             case 2:
-                receipt = gun2;
+                productId = gun2;
                 break;
             case 3:
-                receipt = gun3;
+                productId = gun3;
                 break;
             case 4:
-                receipt = noads;
+                productId = noads;
                 break;
     }
-        BuyProductID(receipt);
+        BuyProductID(productId);
     }
 
 
