@@ -1,11 +1,10 @@
-using System;
 using UnityEngine;
 
 public class birdfly : MonoBehaviour
 {
 
     public int roundcount = 0;
-    Transform temp;
+    Transform target;
     float speed;
     public GameObject[] diesprite;
     Transform movePosition;
@@ -66,11 +65,11 @@ public class birdfly : MonoBehaviour
         if (gm.roundstarted)
         {
 
-            if (temp != null)
+            if (target != null)
             {
-                if (Vector3.Distance(temp.position, transform.position) < .01f)
+                if (Vector3.Distance(target.position, transform.position) < .01f)
                 {
-                    if (temp != excapepos)
+                    if (target != excapepos)
                     {
                         moveBird();
 
@@ -107,8 +106,8 @@ public class birdfly : MonoBehaviour
             {
                 speed = gm.birdspeed;
             }
-            temp = movePosition.GetChild(UnityEngine.Random.Range(0, movePosition.childCount));
-            if (temp.position.x == transform.position.x || Vector2.Distance(temp.position, transform.position) > gm.maxdist)
+            target = movePosition.GetChild(Random.Range(0, movePosition.childCount));
+            if (target.position.x == transform.position.x || Vector2.Distance(target.position, transform.position) > gm.maxdist)
             {
                 moveBird();
                 return;
@@ -119,7 +118,7 @@ public class birdfly : MonoBehaviour
         {
             gm.spawnnedbirds--;
             uic.setbirdkilled(false, gm.birdtoshoot - 1);
-            temp = excapepos;
+            target = excapepos;
             speed = 30;
             roundcount = 0;
             if (gm.birdtoshoot < 10)
@@ -132,7 +131,7 @@ public class birdfly : MonoBehaviour
                 gm.incrementround();
             }
         }
-        if (temp.transform.position.x < transform.position.x)
+        if (target.transform.position.x < transform.position.x)
         {
 
             transform.localScale = new Vector3(-1, 1, 1);
@@ -141,9 +140,9 @@ public class birdfly : MonoBehaviour
         {
             transform.localScale = new Vector3(1, 1, 1);
         }
-        float distance = Vector3.Distance(temp.transform.position, transform.position);
+        float distance = Vector3.Distance(target.transform.position, transform.position);
 
-        LeanTween.move(gameObject, temp.position, distance / speed);
+        LeanTween.move(gameObject, target.position, distance / speed);
 
     }
     public void die()
