@@ -159,7 +159,7 @@ public class shop : MonoBehaviour
         {
             case 0: unlockcheck(20); break;
             case 1:  unlockcheck(30); break;
-            case 2: unlockcheck(50); ; break;
+            case 2: unlockcheck(50); break;
             case 3: unlockcheck(80); break;
         }
 
